@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemyとしての基礎クラス。
+/// 
+/// </summary>
+abstract class IEnemy : Photon.MonoBehaviour {
+    
+
+}
