@@ -137,7 +137,7 @@ public class BossControl : MonoBehaviour {
     private void Action_Suck() {
 
         //座標を指定
-        int rand = Random.Range(0, 7);
+        int rand = Random.Range(0, 8);
         pos = suckTra[rand];
 
         //吸い寄せるTraformのインスタンスを作って代入
