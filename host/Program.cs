@@ -35,7 +35,7 @@ static class Program
     {
         Vector3 p = t.position;
         string behaviours = string.Join(" ", t.gameObject.components.OfType<MonoBehaviour>().Select(b => b.GetType().Name));
-        Console.WriteLine($"{indent}{t.name} ({p.x:F2}, {p.y:F2}, {p.z:F2}) {behaviours}");
+        Console.WriteLine($"{indent}{t.name} ({p.x:F2}, {p.y:F2}, {p.z:F2}) {behaviours}".TrimEnd());
         foreach (Transform child in t.children)
         {
             Print(child, indent + "  ");
