@@ -88,6 +88,11 @@ namespace UnityEngine
                 waking.Add(behaviour);
                 return;
             }
+            Wake(behaviour);
+        }
+
+        static void Wake(MonoBehaviour behaviour)
+        {
             Send(behaviour, "Awake");
             Send(behaviour, "OnEnable");
         }
@@ -104,8 +109,7 @@ namespace UnityEngine
             waking.Clear();
             foreach (MonoBehaviour behaviour in woken.Where(b => b))
             {
-                Send(behaviour, "Awake");
-                Send(behaviour, "OnEnable");
+                Wake(behaviour);
             }
         }
 
