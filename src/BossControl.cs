@@ -80,9 +80,9 @@ public class BossControl : MonoBehaviour {
     IEnumerator Start () {
         rigodbody = GetComponent<Rigidbody>();
 
-        // Starts in pull mode: face a point, wait 2.7 s, fire four cubes 90 degrees apart, shake
-        // the background, then wait 1 s. After that, face a random way and drift for 2 s, then
-        // repeat.
+        // Starts in pull mode: face a point, wait 2.7 s, fire four cubes 90 degrees apart (the
+        // owner's copy only), shake the background, then wait 1 s. After that, face a random way
+        // and drift for 2 s, then repeat.
         while (true)
         {
             // 移動モードなら
@@ -96,13 +96,18 @@ public class BossControl : MonoBehaviour {
             {
                 Action_Suck();
                 yield return new WaitForSeconds(2.7f);
-                PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position, transform.rotation, 0);
-                PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position, 
-                    transform.rotation * Quaternion.Euler(0, 90, 0), 0);
-                PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position,
-                    transform.rotation * Quaternion.Euler(0, 180, 0), 0);
-                PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position,
-                    transform.rotation * Quaternion.Euler(0, 270, 0), 0);
+                // Every client runs this copy's cycle; only the owner fires, so each cycle makes
+                // four cubes in the room.
+                if (m_PhotonView.isMine)
+                {
+                    PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position, transform.rotation, 0);
+                    PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position, 
+                        transform.rotation * Quaternion.Euler(0, 90, 0), 0);
+                    PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position,
+                        transform.rotation * Quaternion.Euler(0, 180, 0), 0);
+                    PhotonNetwork.Instantiate("Prefab/Boss/Cube", transform.position,
+                        transform.rotation * Quaternion.Euler(0, 270, 0), 0);
+                }
 
                 //背景を揺らす
                 ShakeBackGround();
@@ -178,7 +183,11 @@ public class BossControl : MonoBehaviour {
         if(false == m_PhotonBossView.GetDestroy()) {
             return;
         }
-        PhotonNetwork.Destroy(gameObject);
+        // Only the owner may network-destroy it; other copies go when that destroy arrives or the
+        // level loads.
+        if(m_PhotonView.isMine) {
+            PhotonNetwork.Destroy(gameObject);
+        }
 
         // 自分だけ呼びだす
         if(isEnded) {
@@ -238,7 +247,11 @@ public class BossControl : MonoBehaviour {
 
             SingletonMonoBehaviour<FadeCamera>.Instance.FadeIn(time, () =>
             {
-                PhotonNetwork.Destroy(gameObject);
+                // The boss has gone with the level by now; only one still there is removed.
+                if (this)
+                {
+                    PhotonNetwork.Destroy(gameObject);
+                }
                 PhotonNetwork.LeaveRoom();
                 PhotonNetwork.Disconnect();
             });

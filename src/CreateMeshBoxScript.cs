@@ -32,7 +32,11 @@ public class CreateMeshBoxScript : MonoBehaviour
  
 		void Init ()
 		{// メッシュの初期化
-				this._mesh = new Mesh ();// メッシュのインスタンスを生成
+				// A later enable fills the same mesh again rather than leaving a new one behind.
+				if (this._mesh == null)
+				{
+						this._mesh = new Mesh ();// メッシュのインスタンスを生成
+				}
 				// There are 24 vertices, four per face, so each face can carry its own normals and
 				// UVs.
 				this.vertices = new Vector3[24];// 頂点数で配列を初期化

@@ -15,7 +15,12 @@ class SampleBullet : IBullet
 
 		// Removed once it leaves the square running from -50 to 50 on x and z.
 		if(transform.position.x < -50 || 50 < transform.position.x || transform.position.z < -50 || 50 < transform.position.z){
-			PhotonNetwork.Destroy(gameObject);
+			// Only the owner may network-destroy it. Other clients drop it when that destroy
+			// arrives.
+			if (photonView.isMine)
+			{
+				PhotonNetwork.Destroy(gameObject);
+			}
 		}
     }
 
@@ -25,7 +30,11 @@ class SampleBullet : IBullet
 		if ("Boss(Clone)" == other.name) {
 			other.GetComponent<BossControl> ().BossDamage (atcDamag);
 			other.transform.collider.attachedRigidbody.AddForce(transform.forward*10);
-			PhotonNetwork.Destroy(gameObject);
+			// Each client's copy hits that client's boss; only the owner removes the bullet.
+			if (photonView.isMine)
+			{
+				PhotonNetwork.Destroy(gameObject);
+			}
 		} 
 	}
 

@@ -46,6 +46,16 @@ public class BossTests
     }
 
     [Fact]
+    public void OnlyTheOwnersBossFiresTheCubes()
+    {
+        Boss();
+        GameObject copy = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Boss/Boss"));
+        Play.Frames(170);
+        Assert.Equal(4, Play.All<BossBullette>().Count);
+        Assert.Equal(1, copy.GetComponent<AudioSource>().plays);
+    }
+
+    [Fact]
     public void PullFacesEachOfTheEightPoints()
     {
         BossControl boss = Boss();

@@ -146,6 +146,15 @@ public class MatchTests
         Assert.Equal(98, boss.bossHp);
         Assert.False(bullet);
         Assert.True(boss.GetComponent<Rigidbody>().velocity.z > 0.1f);
+
+        // Another client's bullet, with another client as master: its copy here hurts the boss,
+        // and only its owner removes it.
+        PhotonNetwork.room.masterID = 2;
+        GameObject copy = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Bullet"), boss.transform.position - new Vector3(0, 0, 1.5f), Quaternion.identity);
+        Play.Frames(3);
+        Assert.Equal(96, boss.bossHp);
+        Assert.True(copy);
+        Assert.DoesNotContain("refused", Play.Log);
     }
 
     [Fact]

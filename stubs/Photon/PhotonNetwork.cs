@@ -207,13 +207,18 @@ public static class PhotonNetwork
         return go;
     }
 
-    // The owner or the master removes a networked object; one already removed is left alone.
+    // The owner or the master removes a networked object; anyone else is refused with an error.
+    // One already removed is left alone.
     public static void Destroy(GameObject targetGo)
     {
         PhotonView view = targetGo ? targetGo.GetComponent<PhotonView>() : null;
         if (view != null && (view.isMine || isMasterClient))
         {
             Object.Destroy(targetGo);
+        }
+        else if (view != null)
+        {
+            Debug.LogError("PhotonNetwork.Destroy refused: this client neither owns " + targetGo.name + " nor is the master");
         }
     }
 

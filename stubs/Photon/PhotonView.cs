@@ -7,6 +7,10 @@ namespace Photon
 {
     public class MonoBehaviour : UnityEngine.MonoBehaviour
     {
+        public PhotonView photonView
+        {
+            get { return GetComponent<PhotonView>(); }
+        }
     }
 }
 

@@ -255,8 +255,8 @@ namespace UnityEngine
                 {
                     Send(behaviour, "OnDestroy");
                 }
-                component.destroyed = true;
                 component.gameObject.components.Remove(component);
+                component.destroyed = true;
             }
         }
 

@@ -122,7 +122,21 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        GameObject owner;
+
+        // A destroyed component throws when its object is asked for, as in Unity.
+        public GameObject gameObject
+        {
+            get
+            {
+                if (destroyed)
+                {
+                    throw new InvalidOperationException("The " + GetType().Name + " has been destroyed but is still accessed");
+                }
+                return owner;
+            }
+            internal set { owner = value; }
+        }
 
         public Transform transform
         {
