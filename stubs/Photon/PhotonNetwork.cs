@@ -212,11 +212,15 @@ public static class PhotonNetwork
     public static void Destroy(GameObject targetGo)
     {
         PhotonView view = targetGo ? targetGo.GetComponent<PhotonView>() : null;
-        if (view != null && (view.isMine || isMasterClient))
+        if (view == null)
+        {
+            return;
+        }
+        if (view.isMine || isMasterClient)
         {
             Object.Destroy(targetGo);
         }
-        else if (view != null)
+        else
         {
             Debug.LogError("PhotonNetwork.Destroy refused: this client neither owns " + targetGo.name + " nor is the master");
         }
