@@ -14,7 +14,7 @@ public class BossControl : MonoBehaviour {
     [SerializeField]
     private GameObject skillObj;
 
-    private Rigidbody rigodbody;
+    private Rigidbody m_Rigidbody;
     private Vector3 pos = new Vector3(0, 0, 0);
     private Vector3 rot = new Vector3(0, 0, 0);
 
@@ -78,7 +78,7 @@ public class BossControl : MonoBehaviour {
 
     // Use this for initialization
     IEnumerator Start () {
-        rigodbody = GetComponent<Rigidbody>();
+        m_Rigidbody = GetComponent<Rigidbody>();
 
         // Starts in pull mode: face a point, wait 2.7 s, fire four cubes 90 degrees apart (the
         // owner's copy only), shake the background, then wait 1 s. After that, face a random way
@@ -170,12 +170,12 @@ public class BossControl : MonoBehaviour {
             // 移動
             case MODE.MODE_Move:
                 speed = 0.5f;
-                rigodbody.AddForce(transform.forward * speed);
+                m_Rigidbody.AddForce(transform.forward * speed);
                 break;
             // アクション
             case MODE.MODE_Move_Action_Suck:
                 speed = 1.0f;
-                rigodbody.AddForce(transform.forward * speed);
+                m_Rigidbody.AddForce(transform.forward * speed);
                 break;
         }
 
@@ -207,8 +207,8 @@ public class BossControl : MonoBehaviour {
     }
 
     // Playerの攻撃
-    public void BossDamage(int damg) {
-        bossHp -= damg;
+    public void BossDamage(int damage) {
+        bossHp -= damage;
         if(bossHp <= 0)     {
             m_PhotonBossView.SetDestroy();
         }

@@ -133,9 +133,9 @@ public class PhotonNetworkMessagingTemplate : Photon.MonoBehaviour
 		{
 				// Runs on every client that enters a room, including the creator, so each one gets
 				// its own player.
-				PlayerWithBulletFactory bulletFactroy = PlayerWithBulletFactory.CreateSample ();
+				PlayerWithBulletFactory factory = PlayerWithBulletFactory.CreateSample ();
 
-					bulletFactroy.Create (this.gameObject);
+					factory.Create (this.gameObject);
 		}
 
 		private void OnLeftRoom()

@@ -67,10 +67,10 @@ internal class Player : IPlayer
 		void Awake ()
 		{
 		//  対象の武器を設定する
-		PlayerWithBulletFactory factroy = PlayerWithBulletFactory.CreateSample();
+		PlayerWithBulletFactory factory = PlayerWithBulletFactory.CreateSample();
 
 			PlayerConfig config = new PlayerConfig ();
-			config.bulletController = factroy.m_bulletController;
+			config.bulletController = factory.m_bulletController;
 			Initialize (config);
 
 		}

@@ -19,11 +19,11 @@ using UnityEngine;
 	/// <summary>
 	/// プレイヤーのプレハブを生成する
 	/// </summary>
-		public GameObject CreatePlayer(PlayerWithBulletFactory factroy)
+		public GameObject CreatePlayer(PlayerWithBulletFactory factory)
 		{
 
 		//インスタンスを生成する
-		IPlayer player  = factroy.Create (this.gameObject);
+		IPlayer player  = factory.Create (this.gameObject);
 		
 		// Throws if the factory returns null.
 		return player.gameObject;

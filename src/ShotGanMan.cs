@@ -49,10 +49,10 @@ internal class ShotGanMan : IPlayer
 		void Awake ()
 	{
 		//  対象の武器を設定する
-		PlayerWithBulletFactory factroy = PlayerWithBulletFactory.CreateShotGun ();
+		PlayerWithBulletFactory factory = PlayerWithBulletFactory.CreateShotGun ();
 
 		PlayerConfig config = new PlayerConfig ();
-		config.bulletController = factroy.m_bulletController;
+		config.bulletController = factory.m_bulletController;
 		Initialize (config);
 				
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Sword : MonoBehaviour {
-	GameObject waepon;
+	GameObject weapon;
 	GameObject slashing;
 	Slashing.Factory slashingFactory;
 	
