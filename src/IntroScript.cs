@@ -10,9 +10,9 @@ class IntroScript : MonoBehaviour
 
     void CreateCharacter()
     {
-        UnityEngine.Object ObjIndex =
+        UnityEngine.Object prefab =
         Resources.Load("Prefab/titleCharacter");
-        GameObject obj = Instantiate(ObjIndex) as GameObject;
+        GameObject obj = Instantiate(prefab) as GameObject;
         obj.transform.parent = this.gameObject.transform;
         // Characters are created at half size under this object.
         obj.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
@@ -20,9 +20,9 @@ class IntroScript : MonoBehaviour
 
     void CreateCharacter(Transform t)
      {
-         UnityEngine.Object ObjIndex =
+         UnityEngine.Object prefab =
          Resources.Load("Prefab/titleCharacter");
-         GameObject obj = Instantiate(ObjIndex) as GameObject;
+         GameObject obj = Instantiate(prefab) as GameObject;
          obj.transform.parent = this.gameObject.transform;
          obj.transform.localPosition = t.localPosition;
          obj.transform.localPosition = t.localPosition;

@@ -25,11 +25,11 @@ class SampleEnemy : IEnemy {
         public override IEnemy Create(GameObject parent)
         {
 
-            UnityEngine.Object ObjIndex =
+            UnityEngine.Object prefab =
             Resources.Load("Prefab/Enemy");
             // Instantiated locally rather than through Photon, so only this client has the enemy.
             // "as GameObject" gives null if the resource is missing.
-            GameObject obj = Instantiate(ObjIndex) as GameObject;
+            GameObject obj = Instantiate(prefab) as GameObject;
             obj.transform.parent = parent.transform;
             obj.name = "Enemy";
 

@@ -51,11 +51,11 @@ class Slashing : MonoBehaviour
         // parentは攻撃元オブジェクト
         public GameObject Create(GameObject parent, Vector3 pos, Quaternion rot)
         {
-            UnityEngine.Object ObjIndex =
+            UnityEngine.Object prefab =
             Resources.Load("Prefab/Slashing");
             // Instantiated locally rather than through Photon, so other clients never see this
             // slash.
-            GameObject obj = Instantiate(ObjIndex) as GameObject;
+            GameObject obj = Instantiate(prefab) as GameObject;
             obj.transform.parent = parent.transform;
             obj.name = "Slashing";
 
