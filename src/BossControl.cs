@@ -225,9 +225,8 @@ public class BossControl : MonoBehaviour {
             GameObject boss = PhotonNetwork.Instantiate("Prefab/Boss/Boss",
            transform.position, transform.rotation, 0);
 
-            BossControl objModel = boss.GetComponent<BossControl>();
             // Carries the remaining hp over so that a respawn does not reset it on this client.
-            objModel.bossHp = bossHp;
+            boss.GetComponent<BossControl>().bossHp = bossHp;
         }
     }
     /// <summary>

@@ -38,7 +38,7 @@ public class Defeatable : MonoBehaviour
         // Only the owner destroys and respawns, so each defeat makes one replacement.
         if (photonView.isMine)
         {
-            PhotonNetwork.Destroy(transform.gameObject);
+            PhotonNetwork.Destroy(gameObject);
             mainGameScene.CreatePlayer();
         }
     }

@@ -21,8 +21,6 @@ class EnemyManager : SingletonMonoBehaviour<EnemyManager>
 
 	// Use this for initialization
 	void Start () {
-        SampleEnemy.Factory factory = new SampleEnemy.Factory(0);
-
     }
 	
 	// Update is called once per frame

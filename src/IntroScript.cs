@@ -25,7 +25,6 @@ class IntroScript : MonoBehaviour
          GameObject obj = Instantiate(prefab) as GameObject;
          obj.transform.parent = this.gameObject.transform;
          obj.transform.localPosition = t.localPosition;
-         obj.transform.localPosition = t.localPosition;
      }
 
        void Start()

@@ -7,12 +7,12 @@ using System.Collections.Generic;
 public class LotterPlayerType
 {
     Random random;
-    SortedDictionary<int, string> table, table1;
+    SortedDictionary<int, string> table;
     string defaultOnFail;
 
     public LotterPlayerType()
     {
-        this.table1 = new SortedDictionary<int, string>()
+        this.table = new SortedDictionary<int, string>()
         {
             {25, "Prefab/PlayerWithSword"},
             {40, "Prefab/ShotGanMan"},
@@ -21,7 +21,6 @@ public class LotterPlayerType
         this.defaultOnFail = "Prefab/Player";
 
         this.random = new Random();
-        this.table = this.table1;
     }
 
     public string Lot()

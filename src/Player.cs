@@ -55,8 +55,7 @@ internal class Player : IPlayer
 						obj.name = "Player";
 			
 						// Returns null if the prefab has no Player component.
-						var player = obj.GetComponent <Player> ();
-						return player;
+						return obj.GetComponent <Player> ();
 				}
 		}
 

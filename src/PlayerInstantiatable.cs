@@ -30,8 +30,7 @@ public class PlayerInstantiatable : MonoBehaviour
     void Update()
     {
         PlayerInputEvent inputEvent = new PlayerInputEvent(0, inputController.GetEvent());
-        InputEvnet e = inputEvent.inputEvent;
-        this.player.SetInputEvent(e);
+        this.player.SetInputEvent(inputEvent.inputEvent);
 
     }
 }

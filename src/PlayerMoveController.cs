@@ -92,7 +92,7 @@ using UnityEngine;
 
 			// Flips only the child model's X scale so it faces the walking direction.
 			scale.x = 1;
-			((GameObject)ownerChild).transform.localScale = scale;
+			ownerChild.transform.localScale = scale;
 
 
 				} else if (e.RIGHT) {
@@ -103,7 +103,7 @@ using UnityEngine;
 					this.SetPosition ();
 
 				scale.x = -1;
-			((GameObject)ownerChild).transform.localScale = scale;
+			ownerChild.transform.localScale = scale;
 
 
 				
@@ -118,11 +118,11 @@ using UnityEngine;
 		
 				// Resets, then rotates about Y by degree and moves length outward; at degree 90
 				// and length 5.2 that is 5.2 units along world +X from center.
-				owner.gameObject.transform.localRotation = Quaternion.identity;
-				owner.gameObject.transform.localPosition = this.center;
-				owner.gameObject.transform.Rotate (new Vector3 (0, degree, 0));
-				owner.gameObject.transform.Translate (new Vector3 (0, 0, length));
+				owner.transform.localRotation = Quaternion.identity;
+				owner.transform.localPosition = this.center;
+				owner.transform.Rotate (new Vector3 (0, degree, 0));
+				owner.transform.Translate (new Vector3 (0, 0, length));
 				// A 180 degree turn makes the player face the centre.
-				owner.gameObject.transform.rotation *= Quaternion.Euler (new Vector3 (0, 180, 0));
+				owner.transform.rotation *= Quaternion.Euler (new Vector3 (0, 180, 0));
 		}
 }

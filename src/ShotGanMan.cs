@@ -38,8 +38,7 @@ internal class ShotGanMan : IPlayer
 						obj.transform.parent = parent.transform;
 						obj.name = "Player";
 						
-						var player = obj.GetComponent <IPlayer> ();
-						return player;
+						return obj.GetComponent <IPlayer> ();
 				}
 		}
 

@@ -27,7 +27,7 @@ class Slashing : MonoBehaviour
 			direction=-1;
 		}
 		// Two full turns per second around the parent. The last pressed direction is kept.
-		transform.RotateAround( transform.parent.transform.position, Vector3.up, direction * 360 * Time.deltaTime * 2);
+		transform.RotateAround( transform.parent.position, Vector3.up, direction * 360 * Time.deltaTime * 2);
 		
     }
 

@@ -15,10 +15,10 @@ using UnityEngine;
 		{
 
 			//度数の初期化（全キャラクター　不定）
-			degree = (float)Random.Range(0, 360);
+			degree = Random.Range(0, 360);
 
 			//歩く向きをランダムで設定する。
-			isRight = (5 < Random.Range (0, 10)) ? true : false;
+			isRight = 5 < Random.Range (0, 10);
 
 
 
