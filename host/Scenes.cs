@@ -65,7 +65,7 @@ static class Scenes
         };
         Action<GameObject> boss = root =>
         {
-            root.layer = 8;
+            root.layer = (int)MainGameScene.LAYER.ENEMY;
             root.AddComponent<PhotonView>();
             root.AddComponent<BossControl>();
             root.AddComponent<PhotonBossView>();
@@ -77,14 +77,14 @@ static class Scenes
         Engine.prefabs["Prefab/Boss"] = boss;
         Engine.prefabs["Prefab/Boss/Cube"] = root =>
         {
-            root.layer = 10;
+            root.layer = (int)MainGameScene.LAYER.ENEMY_BULLET;
             root.AddComponent<PhotonView>();
             root.AddComponent<BossBullette>();
             Collide(root, 0.3f, false);
         };
         Engine.prefabs["Prefab/Bullet"] = root =>
         {
-            root.layer = 11;
+            root.layer = (int)MainGameScene.LAYER.PLAYER_BULLET;
             root.AddComponent<PhotonView>();
             root.AddComponent<SampleBullet>();
             Collide(root, 0.1f, true);
@@ -96,7 +96,7 @@ static class Scenes
         };
         Engine.prefabs["Prefab/Enemy"] = root =>
         {
-            root.layer = 8;
+            root.layer = (int)MainGameScene.LAYER.ENEMY;
             root.AddComponent<SampleEnemy>();
         };
         Engine.prefabs["Prefab/Marker"] = root => { };
@@ -106,7 +106,7 @@ static class Scenes
     // What the three player prefabs share.
     static void Body(GameObject root)
     {
-        root.layer = 9;
+        root.layer = (int)MainGameScene.LAYER.PLAYER;
         root.AddComponent<AnimationControl>().anim = root.AddComponent<Animator>();
         root.AddComponent<PhotonPlayerView>();
         root.AddComponent<Defeatable>();

@@ -20,8 +20,7 @@ public class Defeatable : MonoBehaviour
 	// 敵の弾に当たったら消える
 	public void OnTriggerEnter(Collider other)
     {
-		// 8 and 10 are ENEMY and ENEMY_BULLET in MainGameScene.LAYER.
-		if(other.gameObject.layer == 8 ||other.gameObject.layer == 10 ||  other.gameObject.layer == 12){
+		if(other.gameObject.layer == (int)MainGameScene.LAYER.ENEMY ||other.gameObject.layer == (int)MainGameScene.LAYER.ENEMY_BULLET ||  other.gameObject.layer == 12){
 			// Turned off first so that later hits cannot start the coroutine again.
 			this.collider.enabled = false;
 			Debug.Log("Player defeated!");

@@ -4,7 +4,7 @@ public class MainGameScene : Photon.MonoBehaviour
 {
 
 
-    enum LAYER
+    internal enum LAYER
     {
         ENEMY = 8,
         PLAYER = 9,
@@ -22,10 +22,10 @@ public class MainGameScene : Photon.MonoBehaviour
     void Awake()
     {
         //プレイヤーの弾とプレイヤーとの衝突判定を消す
-        Physics.IgnoreLayerCollision(9, 11);
+        Physics.IgnoreLayerCollision((int)LAYER.PLAYER, (int)LAYER.PLAYER_BULLET);
 
         // プレイヤーとプレイヤーの弾の衝突判定を消す
-        Physics.IgnoreLayerCollision(11, 9);
+        Physics.IgnoreLayerCollision((int)LAYER.PLAYER_BULLET, (int)LAYER.PLAYER);
 
         this.m_input = gameObject.AddComponent<InputController>();
 
